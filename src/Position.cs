@@ -1,0 +1,10 @@
+/// <summary>
+/// Screen corner used as an anchor.
+/// </summary>
+public enum Position
+{
+    LeftTop,
+    RightTop,
+    LeftBottom,
+    RightBottom
+}
