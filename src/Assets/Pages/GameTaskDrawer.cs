@@ -9,6 +9,7 @@ using Assets.Scripts.DotsClasses;
 using Assets.Scripts.Models;
 using UnityEngine;
 using GlobalApplication = Assets.Scripts.Global.Application;
+using ResourcesHelpers = Assets.FenvilorLib.Unity3D.ResourcesHelpers;
 
 namespace Assets.Pages
 {

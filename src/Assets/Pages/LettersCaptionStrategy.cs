@@ -1,0 +1,24 @@
+namespace Assets.Pages
+{
+    public class LettersCaptionStrategy : ICaptionStrategy
+    {
+        private bool _upperCase;
+
+        public LettersCaptionStrategy(bool upperCase)
+        {
+            _upperCase = upperCase;
+        }
+
+        public string GetCaption(int index)
+        {
+            // Index 0 gives "A" (or "a"), index 2 gives "C".
+            var letter = ((char)('A' + index)).ToString();
+            return _upperCase ? letter : letter.ToLowerInvariant();
+        }
+
+        public string GetSoundName(int index)
+        {
+            return 'l' + GetCaption(index);
+        }
+    }
+}
