@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The example's scene on a 1280 x 800 screen with its own preferences file, driven by the
+    /// example's commands; the output is what the program prints.
+    /// </summary>
+    public class Game : IDisposable
+    {
+        private readonly StringWriter _output = new StringWriter();
+        private readonly TextWriter _console = Console.Out;
+
+        public Game(bool showExternalLinks = true, bool isFullVersion = false, bool showAllInOneBanner = false, string prefsFile = null)
+        {
+            PrefsFile = prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+            Console.SetOut(_output);
+            Player.PrefsFile = PrefsFile;
+            Player.Reset(1280, 800);
+            Scene.Build(showExternalLinks, isFullVersion, showAllInOneBanner);
+        }
+
+        public string PrefsFile { get; private set; }
+
+        /// <summary>
+        /// Runs the commands and returns what they printed.
+        /// </summary>
+        public string Run(params string[] commands)
+        {
+            var start = _output.ToString().Length;
+            Commands.Run(new StringReader(string.Join("\n", commands)));
+            return _output.ToString().Substring(start);
+        }
+
+        public GameObject Find(string name, int index = 0)
+        {
+            return GameObject.All().Where(go => go.name == name).ElementAtOrDefault(index);
+        }
+
+        public T Get<T>(string name, int index = 0) where T : class
+        {
+            return Find(name, index).GetComponent<T>();
+        }
+
+        /// <summary>
+        /// The screen point of an object of the game page, whose canvas sits at the screen's centre.
+        /// </summary>
+        public string At(string name)
+        {
+            var position = Find(name).transform.localPosition;
+            return (640 + position.x) + " " + (400 + position.y);
+        }
+
+        /// <summary>
+        /// The splash, then the categories menu, then the first picture of the category at that tile.
+        /// </summary>
+        public string OpenCategory(int tile = 0)
+        {
+            return Run("wait 4", "click PlayButton", "click UICategory(Clone) " + tile);
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(_console);
+            File.Delete(PrefsFile);
+        }
+    }
+}
