@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Assets.Scripts.DotsClasses;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -17,9 +18,11 @@ namespace Tests
     {
         private readonly StringWriter _output = new StringWriter();
         private readonly TextWriter _console = Console.Out;
+        private readonly bool _ownsPrefsFile;
 
         public Game(bool showExternalLinks = true, bool isFullVersion = false, bool showAllInOneBanner = false, string prefsFile = null)
         {
+            _ownsPrefsFile = prefsFile == null;
             PrefsFile = prefsFile ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
             Console.SetOut(_output);
             Player.PrefsFile = PrefsFile;
@@ -66,10 +69,31 @@ namespace Tests
             return Run("wait 4", "click PlayButton", "click UICategory(Clone) " + tile);
         }
 
+        /// <summary>
+        /// The picture's dots in their order.
+        /// </summary>
+        public Dot[] Dots()
+        {
+            return Find("Canvas").GetComponentsInChildren<Dot>();
+        }
+
+        /// <summary>
+        /// The finger goes down on the first dot and moves onto each next one in turn.
+        /// </summary>
+        public string Trace()
+        {
+            var dots = Dots();
+            var output = Run("down " + At(dots[0].name));
+            foreach (var dot in dots.Skip(1))
+                output += Run("move " + At(dot.name));
+            return output;
+        }
+
         public void Dispose()
         {
             Console.SetOut(_console);
-            File.Delete(PrefsFile);
+            if (_ownsPrefsFile)
+                File.Delete(PrefsFile);
         }
     }
 }

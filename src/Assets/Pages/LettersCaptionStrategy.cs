@@ -16,9 +16,12 @@ namespace Assets.Pages
             return _upperCase ? letter : letter.ToLowerInvariant();
         }
 
+        /// <summary>
+        /// A letter's name sounds the same in either case, so "a" and "A" share the voice "lA".
+        /// </summary>
         public string GetSoundName(int index)
         {
-            return 'l' + GetCaption(index);
+            return 'l' + ((char)('A' + index)).ToString();
         }
     }
 }
