@@ -55,7 +55,7 @@ public class UIPanel : MonoBehaviour
     /// </summary>
     public static int nextUnusedDepth
     {
-        get { return GameObject.All().SelectMany(go => go.Components.OfType<UIPanel>()).Select(p => p.depth + 1).DefaultIfEmpty(0).Max(); }
+        get { return GameObject.AllComponents<UIPanel>().Select(p => p.depth + 1).DefaultIfEmpty(0).Max(); }
     }
 }
 

@@ -191,6 +191,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Every component of that kind on the active objects of the scene, in tree order.
+        /// </summary>
+        internal static List<T> AllComponents<T>()
+        {
+            return All().SelectMany(go => go.Components.OfType<T>()).ToList();
+        }
+
+        /// <summary>
         /// Brings the scripts in line with the hierarchy's activity: the whole subtree changes state
         /// first, then its scripts get Awake and OnEnable, or OnDisable.
         /// </summary>

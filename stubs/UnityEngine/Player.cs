@@ -36,7 +36,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.FrameCount++;
-            var scripts = GameObject.All().SelectMany(go => go.Components.OfType<MonoBehaviour>()).Where(b => b.Live).ToList();
+            var scripts = GameObject.AllComponents<MonoBehaviour>().Where(b => b.Live).ToList();
             foreach (var script in scripts.Where(b => !b.Started && b.Live))
             {
                 script.Started = true;
@@ -76,7 +76,7 @@ namespace UnityEngine
         /// </summary>
         public static void Pause(bool paused)
         {
-            foreach (var script in GameObject.All().SelectMany(go => go.Components.OfType<MonoBehaviour>()).ToList())
+            foreach (var script in GameObject.AllComponents<MonoBehaviour>())
                 script.Call("OnApplicationPause", paused);
         }
     }
