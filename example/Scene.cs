@@ -49,11 +49,12 @@ namespace Example
 
             Widget<UILabel>("Title", menu.gameObject, 0, 250, 600, 100).text = "Connect the dots";
             Click(Button("PlayButton", menu.gameObject, 0, 0, 300, 120), categories);
-            menu.ButtonsContainer = Node("ButtonsContainer", menu.gameObject, 560, -320);
+            // The small buttons from the top down, so that those hidden last sit at the column's lower end.
+            menu.ButtonsContainer = Node("ButtonsContainer", menu.gameObject, 560, -20);
             menu.PreferenceButton = Button("PreferenceButton", menu.ButtonsContainer, 0, 0);
-            menu.MoreGamesButton = Button("MoreGamesButton", menu.ButtonsContainer, 0, 100);
-            menu.RateUsButton = Button("RateUsButton", menu.ButtonsContainer, 0, 200);
-            menu.FullVersionButton = Button("FullVersionButton", menu.ButtonsContainer, 0, 300);
+            menu.MoreGamesButton = Button("MoreGamesButton", menu.ButtonsContainer, 0, -100);
+            menu.RateUsButton = Button("RateUsButton", menu.ButtonsContainer, 0, -200);
+            menu.FullVersionButton = Button("FullVersionButton", menu.ButtonsContainer, 0, -300);
             Click(menu.PreferenceButton, settings);
             Click(menu.MoreGamesButton, moreGames);
             Click(game.HomeButton.GetComponent<UIWidget>(), menu);
@@ -123,19 +124,20 @@ namespace Example
 
         private static GameObject SettingsPrefab(GameObject prefabs)
         {
-            var checkbox = Button("SettingsCheckbox", prefabs, 0, 0, 600, 50).gameObject.AddComponent<SettingsCheckbox>();
-            checkbox.Text = Widget<UILabel>("Label", checkbox.gameObject, 40, 0, 500, 50);
-            checkbox.Checkmark = Widget<UISprite>("Checkmark", checkbox.gameObject, -280, 0, 40, 40).gameObject;
-            var title = Widget<UIWidget>("SettingsTitle", prefabs, 0, 0, 600, 80).gameObject.AddComponent<SettingsTitle>();
-            Widget<UISprite>("Icon", title.gameObject, -280, 0, 60, 60);
-            Widget<UILabel>("Label", title.gameObject, 0, 0, 500, 80);
-            var group = Widget<UIWidget>("SettingsRadioButtonGroup", prefabs, 0, 0, 600, 50).gameObject.AddComponent<SettingsRadioButtonGroup>();
-            group.TitleLabel = Widget<UILabel>("Title", group.gameObject, 0, 0, 600, 50);
+            // Sized so that the page's whole list, every group showing (770 high), fits the screen.
+            var checkbox = Button("SettingsCheckbox", prefabs, 0, 0, 600, 40).gameObject.AddComponent<SettingsCheckbox>();
+            checkbox.Text = Widget<UILabel>("Label", checkbox.gameObject, 40, 0, 500, 40);
+            checkbox.Checkmark = Widget<UISprite>("Checkmark", checkbox.gameObject, -280, 0, 32, 32).gameObject;
+            var title = Widget<UIWidget>("SettingsTitle", prefabs, 0, 0, 600, 60).gameObject.AddComponent<SettingsTitle>();
+            Widget<UISprite>("Icon", title.gameObject, -280, 0, 50, 50);
+            Widget<UILabel>("Label", title.gameObject, 0, 0, 500, 60);
+            var group = Widget<UIWidget>("SettingsRadioButtonGroup", prefabs, 0, 0, 600, 40).gameObject.AddComponent<SettingsRadioButtonGroup>();
+            group.TitleLabel = Widget<UILabel>("Title", group.gameObject, 0, 0, 600, 40);
             group.ButtonPrefab = checkbox;
-            group.RowHeight = 50;
+            group.RowHeight = 40;
 
             var helper = Node("Settings", prefabs).AddComponent<SettingsHelper>();
-            helper.SettingsList = Node("SettingsList", helper.gameObject, 0, 390).AddComponent<SettingsList>();
+            helper.SettingsList = Node("SettingsList", helper.gameObject, 0, 385).AddComponent<SettingsList>();
             helper.ControlPrefabs = new MonoBehaviour[] { title, checkbox, group };
             return helper.gameObject;
         }

@@ -75,9 +75,9 @@ namespace Tests
 
         [Theory]
         // Each hidden button moves the container down by half a button (40) and half a gap (10).
-        [InlineData(true, false, "PreferenceButton MoreGamesButton RateUsButton FullVersionButton", -320)]
-        [InlineData(true, true, "PreferenceButton MoreGamesButton RateUsButton", -370)]
-        [InlineData(false, false, "PreferenceButton", -470)]
+        [InlineData(true, false, "PreferenceButton MoreGamesButton RateUsButton FullVersionButton", -20)]
+        [InlineData(true, true, "PreferenceButton MoreGamesButton RateUsButton", -70)]
+        [InlineData(false, false, "PreferenceButton", -170)]
         public void HiddenLinkButtonsMoveTheContainerDown(bool showExternalLinks, bool isFullVersion, string shown, float y)
         {
             using (var game = new Game(showExternalLinks, isFullVersion))

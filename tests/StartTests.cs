@@ -18,7 +18,7 @@ namespace Tests
                 var tree = game.Run("wait 8", "tree");
                 Assert.Null(game.Find("Splash"));
                 Assert.Contains("  MenuPage (640, 400)", tree);
-                Assert.Contains("RateUsButton (1200, 280)", tree);
+                Assert.Contains("RateUsButton (1200, 180)", tree);
                 Assert.DoesNotContain("[Error]", output + tree);
             }
         }
