@@ -75,8 +75,11 @@ namespace Assets.Pages
             }
             PuzzleDone = PuzzleInProcess = false;
 
-            picTexture.width = (int)(picTexture.mainTexture.width / ResourcesHelpers.GraphicCoefficient.GetCoefficient());
-            picTexture.height = (int)(picTexture.mainTexture.height / ResourcesHelpers.GraphicCoefficient.GetCoefficient());
+            if (picTexture.mainTexture != null)
+            {
+                picTexture.width = (int)(picTexture.mainTexture.width / ResourcesHelpers.GraphicCoefficient.GetCoefficient());
+                picTexture.height = (int)(picTexture.mainTexture.height / ResourcesHelpers.GraphicCoefficient.GetCoefficient());
+            }
 
 
             DrawPoints(picTexture);
@@ -215,8 +218,8 @@ namespace Assets.Pages
                 _pointsList[indexOfClickedDot].DrawLineToNextDot(_pointsList[0]);
                 // Clearing the source stops the line from following the finger after completion.
                 _sourceDot = _targetDot = null;
-                // Next(CorrectSoundsCount + 1) yields 0..28, so 29 sound names may be asked for.
-                if (GlobalApplication.AppOptions.PlayFinishMusic) ApplicationBase.MediaPlayer.DeferredSoundPlay("correct" + new System.Random().Next(CorrectSoundsCount + 1), 1500);
+                // Next(1, CorrectSoundsCount + 1) yields 1..28, one of the 28 sounds correct1 to correct28.
+                if (GlobalApplication.AppOptions.PlayFinishMusic) ApplicationBase.MediaPlayer.DeferredSoundPlay("correct" + new System.Random().Next(1, CorrectSoundsCount + 1), 1500);
                 var delayBeforeAnimationDispTimer = BackTexture.gameObject.AddComponent<DispatcherTimer>();
                 // Waits 750 ms before the fade so the closing line is seen.
                 delayBeforeAnimationDispTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 750);
@@ -226,6 +229,7 @@ namespace Assets.Pages
                 {
                     RunFinalAnimations();
                     delayBeforeAnimationDispTimer.Stop();
+                    Destroy(delayBeforeAnimationDispTimer);
                 };
             }
             else

@@ -82,7 +82,7 @@ namespace Assets.Scripts.Global
 
         protected override void OnSplashScreenStarted()
         {
-            // Ticks each splash page shows for, one per page; only the first is read here.
+            // Ticks each splash page shows for, one per page; each is read as its page is shown.
             short[] delayTimeMushroom = { 2, 3, 3, 4, 3, 3, 5, 4, 2, 1, 1 };
 
 
@@ -118,6 +118,7 @@ namespace Assets.Scripts.Global
                     _allPages[page - 1].gameObject.transform.localPosition = new Vector3(0, 0);
                     _allPages[page].gameObject.transform.localPosition = new Vector3(Screen.width, Screen.height);
                     _allPages[page].gameObject.SetActive(true);
+                    updateCounter.UpdateCount = delayTimeMushroom[page];
                     Debug.Log("timeForPageInit = " + Time.timeSinceLevelLoad);
                 }
             };
