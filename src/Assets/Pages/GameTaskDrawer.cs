@@ -47,10 +47,10 @@ namespace Assets.Pages
 
         public bool PuzzleInProcess { get; private set; }
 
-        public void InitWithTaskModel(TaskModel model, ICaptionStrategy strtg)
+        public void InitWithTaskModel(TaskModel model, ICaptionStrategy captionStrategy)
         {
             _taskModel = model;
-            DotsCaptionStrategy = strtg;
+            DotsCaptionStrategy = captionStrategy;
             PuzzleDone = PuzzleInProcess = false;
         }
 

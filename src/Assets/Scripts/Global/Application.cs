@@ -83,7 +83,7 @@ namespace Assets.Scripts.Global
         protected override void OnSplashScreenStarted()
         {
             // Ticks each splash page shows for, one per page; each is read as its page is shown.
-            short[] delayTimeMushroom = { 2, 3, 3, 4, 3, 3, 5, 4, 2, 1, 1 };
+            short[] pageUpdateCounts = { 2, 3, 3, 4, 3, 3, 5, 4, 2, 1, 1 };
 
 
             int page = 0;
@@ -93,7 +93,7 @@ namespace Assets.Scripts.Global
             _allPages[page].gameObject.SetActive(true);
             float startTime = Time.timeSinceLevelLoad;
             var updateCounter = gameObject.AddComponent<UpdaterTimer>();
-            updateCounter.UpdateCount = delayTimeMushroom[page];
+            updateCounter.UpdateCount = pageUpdateCounts[page];
             updateCounter.IsLooped = true;
 
             updateCounter.Tick += (sender, args) =>
@@ -118,7 +118,7 @@ namespace Assets.Scripts.Global
                     _allPages[page - 1].gameObject.transform.localPosition = new Vector3(0, 0);
                     _allPages[page].gameObject.transform.localPosition = new Vector3(Screen.width, Screen.height);
                     _allPages[page].gameObject.SetActive(true);
-                    updateCounter.UpdateCount = delayTimeMushroom[page];
+                    updateCounter.UpdateCount = pageUpdateCounts[page];
                     Debug.Log("timeForPageInit = " + Time.timeSinceLevelLoad);
                 }
             };
