@@ -119,12 +119,11 @@ namespace Assets.Scripts.Pages
         }
 
         /// <summary>
-        /// The numerical sequence group is visible only while the caption value's underlying
-        /// integer is 2.
+        /// The numerical sequence group is visible only while the caption shows numbers.
         /// </summary>
         private void ShowOrHideSequenceMode(IComparable newValue)
         {
-            sequenceRadioGroup.gameObject.SetActive((int)(OptionsProvider.EnumCaption)newValue == 2);
+            sequenceRadioGroup.gameObject.SetActive((OptionsProvider.EnumCaption)newValue == OptionsProvider.EnumCaption.Numbers);
             options.CaptionMode = (OptionsProvider.EnumCaption)newValue;
 
             // Showing or hiding a row changes the list height, so the list is asked to lay itself
