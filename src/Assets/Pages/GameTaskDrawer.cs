@@ -222,7 +222,7 @@ namespace Assets.Pages
                 if (GlobalApplication.AppOptions.PlayFinishMusic) ApplicationBase.MediaPlayer.DeferredSoundPlay("correct" + new System.Random().Next(1, CorrectSoundsCount + 1), 1500);
                 var delayBeforeAnimationDispTimer = BackTexture.gameObject.AddComponent<DispatcherTimer>();
                 // Waits 750 ms before the fade so the closing line is seen.
-                delayBeforeAnimationDispTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 750);
+                delayBeforeAnimationDispTimer.Interval = new TimeSpan(0, 0, 0, 0, 750);
                 delayBeforeAnimationDispTimer.Begin();
 
                 delayBeforeAnimationDispTimer.Tick += (sender, e) =>

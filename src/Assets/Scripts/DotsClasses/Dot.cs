@@ -136,8 +136,8 @@ namespace Assets.Scripts.DotsClasses
 
             MyCaptionLabel.text = DotModel.Caption;
             MyCaptionLabel.transform.localScale =
-                new Vector3(canvasSizes.y * DotSizeCoeff * LabelSizeCoeff[((OptionsProvider)Assets.FenvilorLib.Unity3D.Application.ApplicationBase.Options).CaptionMode],
-                    canvasSizes.y * DotSizeCoeff * LabelSizeCoeff[((OptionsProvider)Assets.FenvilorLib.Unity3D.Application.ApplicationBase.Options).CaptionMode], 1f) /
+                new Vector3(canvasSizes.y * DotSizeCoeff * LabelSizeCoeff[((OptionsProvider)ApplicationBase.Options).CaptionMode],
+                    canvasSizes.y * DotSizeCoeff * LabelSizeCoeff[((OptionsProvider)ApplicationBase.Options).CaptionMode], 1f) /
                 MyCaptionLabel.fontSize;
             MyLineRenderer.SetColors(Dot.RedColor, Dot.RedColor);
             MyLineRenderer.SetWidth(LineSizeCoeff,

@@ -16,7 +16,6 @@ namespace Assets.Scripts.Pages
     public class ConnectDotsPage : FenvilorLib.Unity3D.Pages.GamePageBase
     {
         private CycleListManager<TaskModel> _gameTaskListManager;
-        private int _currentGameTaskIndex;
         private readonly List<TaskModel> _gameTasksList = new List<TaskModel>();
         public PointerManipulationReporter PointerManipulationReporter;
         public CategoriesPanel CategoriesPanel;

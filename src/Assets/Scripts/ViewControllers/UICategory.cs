@@ -67,7 +67,7 @@ namespace Assets.Scripts.ViewControllers
 
             if (Selected != null)
             {
-                Selected.GetComponent<UIWidget>().depth = Texture.depth - 1;
+                Selected.depth = Texture.depth - 1;
             }
 
             // Widens the collider by a percentage of its current size: 20 on x turns a width of
